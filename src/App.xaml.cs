@@ -1,0 +1,18 @@
+using System.Windows;
+using Microsoft.Phone.Controls;
+
+namespace _2012
+{
+    public partial class App : Application
+    {
+        public static PhoneApplicationFrame RootFrame { get; private set; }
+
+        public App()
+        {
+            InitializeComponent();
+
+            RootFrame = new PhoneApplicationFrame();
+            RootVisual = RootFrame;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace _2012.MathsGame
+{
+    public class GlobalVariables
+    {
+        public static bool canPlay = true;
+    }
+}
