@@ -28,7 +28,7 @@ namespace _2012
                                       "4 * 3 * 4 =  ",
                                       "73 - 11 - 23 =  ",
                                       "33 + 11 + 23 =  "};
-        private String[] Answers = {"66","12","19","94","48","39","67"};
+        private String[] Answers = {"66","12","19","84","48","39","67"};
         
 
         private int counter = 0;
