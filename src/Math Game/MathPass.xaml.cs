@@ -104,7 +104,7 @@ namespace _2012
             var Scorelb = from a in c.ScoreTables
 
                           where a.gamemode == str
-                          orderby a.score
+                          orderby Convert.ToInt16(a.score)
                           select a;
 
 
