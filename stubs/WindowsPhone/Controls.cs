@@ -9,7 +9,7 @@ namespace System.Windows
 
     public enum MessageBoxButton { OK, OKCancel }
 
-    public enum MessageBoxResult { None, OK, Cancel }
+    public enum MessageBoxResult { OK = 1, Cancel = 2 }
 
     public struct Point
     {
@@ -58,10 +58,10 @@ namespace System.Windows
 
     public static class MessageBox
     {
-        // The phone's screen shows the box; its answer is the next line of input, OK or Cancel.
+        // The box shows on the console; its answer is the next line of input, OK or Cancel.
         public static MessageBoxResult Show(string messageBoxText, string caption, MessageBoxButton button)
         {
-            Console.WriteLine(caption + ": " + messageBoxText + (button == MessageBoxButton.OK ? " [OK]" : " [OK] [Cancel]"));
+            Console.WriteLine(caption + ": " + messageBoxText + " [OK] [Cancel]");
             return Console.ReadLine()?.Trim() == "OK" ? MessageBoxResult.OK : MessageBoxResult.Cancel;
         }
     }
@@ -136,7 +136,7 @@ namespace System.Windows.Input
         }
     }
 
-    public enum InputScopeNameValue { Default, AlphanumericFullWidth }
+    public enum InputScopeNameValue { AlphanumericFullWidth }
 
     public class InputScopeName
     {
