@@ -161,7 +161,7 @@ namespace _2012
 
         private void easyIcon_Tap(object sender, GestureEventArgs e)
         {
-            NavigationService.Navigate(new Uri("/MathFail.xaml?mode=1", UriKind.Relative));
+            NavigationService.Navigate(new Uri("/Math Game/MathFail.xaml?mode=1", UriKind.Relative));
         }
     }
 }

@@ -192,7 +192,7 @@ namespace _2012.Math_Game
 
         private void easyIcon_Tap(object sender, System.Windows.Input.GestureEventArgs e)
         {
-            NavigationService.Navigate(new Uri("/MathFail.xaml?mode=1", UriKind.Relative));
+            NavigationService.Navigate(new Uri("/Math Game/MathFail.xaml?mode=1", UriKind.Relative));
         }       
     }
 }

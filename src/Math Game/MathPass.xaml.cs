@@ -123,6 +123,7 @@ namespace _2012
 
 
             var id = from i in db.ScoreTables
+                     orderby Convert.ToInt16(i.id)
                      select i.id;
 
             var idlist = id.ToList();

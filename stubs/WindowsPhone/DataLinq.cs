@@ -1,5 +1,5 @@
 // Stand-in of LINQ to SQL on SQL Server Compact: the database is a SQLite file in isostore/ beside the program,
-// queries run as LINQ to objects over a table's rows.
+// queries run as LINQ to objects over a table's rows, read in key order as through the key's index.
 using System.Collections;
 using System.Collections.Generic;
 using System.Data.Linq.Mapping;
@@ -114,7 +114,7 @@ namespace System.Data.Linq
         {
             return context.Run(command =>
             {
-                command.CommandText = "SELECT " + string.Join(", ", Columns.Select(c => c.Name)) + " FROM " + typeof(TEntity).Name + " ORDER BY rowid";
+                command.CommandText = "SELECT " + string.Join(", ", Columns.Select(c => c.Name)) +  " FROM " + typeof(TEntity).Name + " ORDER BY " + Columns.Single(c => c.GetCustomAttribute<ColumnAttribute>().IsPrimaryKey).Name;
                 var rows = new List<TEntity>();
                 using (var reader = command.ExecuteReader())
                 {
