@@ -114,7 +114,7 @@ namespace System.Data.Linq
         {
             return context.Run(command =>
             {
-                command.CommandText = "SELECT " + string.Join(", ", Columns.Select(c => c.Name)) +  " FROM " + typeof(TEntity).Name + " ORDER BY " + Columns.Single(c => c.GetCustomAttribute<ColumnAttribute>().IsPrimaryKey).Name;
+                command.CommandText = "SELECT " + string.Join(", ", Columns.Select(c => c.Name)) + " FROM " + typeof(TEntity).Name + " ORDER BY " + Columns.Single(c => c.GetCustomAttribute<ColumnAttribute>().IsPrimaryKey).Name;
                 var rows = new List<TEntity>();
                 using (var reader = command.ExecuteReader())
                 {
