@@ -82,17 +82,17 @@ namespace _2012
 
         private int randomGenerator() {
             Random random = new Random();
-            return Convert.ToInt16(random.Next(7));
+            return random.Next(7);
         }
         private void btn_Tap(object sender, System.Windows.Input.GestureEventArgs e) {
-            foreach (var button in (VisualTreeHelper.FindElementsInHostCoordinates(e.GetPosition(null), ContentPanel) as List<UIElement>)
+            foreach (var button in VisualTreeHelper.FindElementsInHostCoordinates(e.GetPosition(null), ContentPanel)
                 .Where(control => control is Image)
                 .Select(control => control as Image)) 
             {
                 if (counter == 2)
                 {
                     valQuestion += button.Tag.ToString();
-                    textBlock1.Text += ((Image)button).Tag.ToString();
+                    textBlock1.Text += button.Tag.ToString();
                     if (Answers[val] != valQuestion)
                     {
                         valQuestion = "";

@@ -94,14 +94,14 @@ namespace _2012.Math_Game
         private int randomGenerator()
         {
             Random randomSeedGenerator = new Random();
-            return Convert.ToInt16(randomSeedGenerator.Next(7));
+            return randomSeedGenerator.Next(7);
 
         }
 
         private void btn_Tap(object sender, System.Windows.Input.GestureEventArgs e)
         {
 
-            var tapped = from control in VisualTreeHelper.FindElementsInHostCoordinates(e.GetPosition(null), ContentPanel) as List<UIElement>
+            var tapped = from control in VisualTreeHelper.FindElementsInHostCoordinates(e.GetPosition(null), ContentPanel)
                          where control is Image // we only care about image controls
                          select control as Image; // cast type to image
 
