@@ -70,7 +70,7 @@ namespace _2012
         private double totalSecs = 0;
         private int totalSecs2 = 0;
         private TimeSpan t;
-        private string answer;
+        private string secondsText;
         private void OnBackKeyPressed(object sender, CancelEventArgs e) {
             MessageBoxResult c = MessageBox.Show("Do you want to exit?", "Attention!", MessageBoxButton.OKCancel);
             if (c == MessageBoxResult.OK) {
@@ -112,7 +112,7 @@ namespace _2012
                         if (scoreVal == 5)
                         {
                             tmr.Stop();
-                            NavigationService.Navigate(new Uri("/Math Game/MathPass.xaml?val=" + answer + "&mode=2", UriKind.Relative));
+                            NavigationService.Navigate(new Uri("/Math Game/MathPass.xaml?val=" + secondsText + "&mode=2", UriKind.Relative));
                         }
 
                         counter = 1;
@@ -136,8 +136,8 @@ namespace _2012
         void tmr_Tick(object sender, EventArgs e) {
             totalSecs++;
             t = TimeSpan.FromSeconds(totalSecs);
-            answer = string.Format("{0:D1}", t.Seconds);
-            textBlock2.Text =  answer + " sec";
+            secondsText = string.Format("{0:D1}", t.Seconds);
+            textBlock2.Text =  secondsText + " sec";
             tmr.Start();
 
             if (totalSecs == 25)

@@ -34,7 +34,7 @@ namespace _2012.Math_Game
         int totalSecs2 = 0;
 
         
-        string answer;
+        string secondsText;
 
         public InsaneSpeedMathQn()
         {
@@ -93,8 +93,8 @@ namespace _2012.Math_Game
 
         private int randomGenerator()
         {
-            Random randomSeedGenerator = new Random();
-            return randomSeedGenerator.Next(7);
+            Random random = new Random();
+            return random.Next(7);
 
         }
 
@@ -136,7 +136,7 @@ namespace _2012.Math_Game
                         if (scoreVal == 5)
                         {
                             tmr.Stop();
-                            NavigationService.Navigate(new Uri("/Math Game/MathPass.xaml?val=" + answer + "&mode="+3, UriKind.Relative));
+                            NavigationService.Navigate(new Uri("/Math Game/MathPass.xaml?val=" + secondsText + "&mode="+3, UriKind.Relative));
                         }
 
                         counter = 1;
@@ -165,9 +165,9 @@ namespace _2012.Math_Game
             t = TimeSpan.FromSeconds(totalSecs);
 
             //time in seconds
-            answer = string.Format("{0:D1}", t.Seconds);
+            secondsText = string.Format("{0:D1}", t.Seconds);
 
-            textBlock2.Text = answer +" sec";
+            textBlock2.Text = secondsText +" sec";
             tmr.Start();
 
             if (totalSecs == 25)
