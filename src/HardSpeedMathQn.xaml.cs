@@ -72,8 +72,8 @@ namespace _2012
         private TimeSpan t;
         private string secondsText;
         private void OnBackKeyPressed(object sender, CancelEventArgs e) {
-            MessageBoxResult c = MessageBox.Show("Do you want to exit?", "Attention!", MessageBoxButton.OKCancel);
-            if (c == MessageBoxResult.OK) {
+            MessageBoxResult result = MessageBox.Show("Do you want to exit?", "Attention!", MessageBoxButton.OKCancel);
+            if (result == MessageBoxResult.OK) {
                 NavigationService.Navigate(new Uri("/MainPage.xaml", UriKind.Relative));
                 tmr.Stop();
             }
